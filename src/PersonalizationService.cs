@@ -1,0 +1,31 @@
+using System.Web.Script.Services;
+using System.Web.Services;
+
+namespace Telerik.Personalization
+{
+	[ScriptService]
+	public sealed class PersonalizationService
+	{
+
+		[WebMethod]
+		[ScriptMethod]
+		public void HideMainSection()
+		{
+			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>("showMainSection", false);
+		}
+
+		[ScriptMethod]
+		[WebMethod]
+		public void HideFaq()
+		{
+			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>("showFaq", false);
+		}
+
+		[ScriptMethod]
+		[WebMethod]
+		public void HideDashboardItem(string key)
+		{
+			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>(key, false);
+		}
+	}
+}
