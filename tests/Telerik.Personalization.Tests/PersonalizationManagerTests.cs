@@ -4,14 +4,14 @@ using Xunit;
 
 namespace Telerik.Personalization.Tests
 {
-	public class PersonalizationManagerTests
+	public class PersonalizationManagerTests : Store
 	{
 		private readonly PersonalizationManager _manager = PersonalizationManager.DefaultInstance;
 
 		[Fact]
 		public void KeepsUsersModulesAndGlobalValuesApart()
 		{
-			Store.Clear();
+			Clear();
 			_manager.SaveGlobalValue<int>("ann", "rows", 15);
 			_manager.SaveModuleValue<int>("ann", "rows", "News", 20);
 
@@ -25,8 +25,8 @@ namespace Telerik.Personalization.Tests
 		[Fact]
 		public void SavesSeveralKeysForTheCurrentUser()
 		{
-			Store.Clear();
-			Store.SignIn("carl");
+			Clear();
+			SignIn("carl");
 			Dictionary<string, bool> values = new Dictionary<string, bool>();
 			values.Add("a", false);
 			values.Add("b", true);

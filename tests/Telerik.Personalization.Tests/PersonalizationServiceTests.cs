@@ -2,13 +2,13 @@ using Xunit;
 
 namespace Telerik.Personalization.Tests
 {
-	public class PersonalizationServiceTests
+	public class PersonalizationServiceTests : Store
 	{
 		[Fact]
 		public void HidesForTheCurrentUser()
 		{
-			Store.Clear();
-			Store.SignIn("dora");
+			Clear();
+			SignIn("dora");
 			PersonalizationService service = new PersonalizationService();
 			service.HideMainSection();
 			service.HideFaq();

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Telerik.Personalization.Tests
 {
-	public class SectionHandlerTests
+	public class SectionHandlerTests : Store
 	{
 		[Fact]
 		public void GivesProvidersAndSettings()

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Principal;
 using System.Threading;
+using Telerik.Personalization.Configuration;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,16 +10,23 @@ using Xunit;
 namespace Telerik.Personalization.Tests
 {
 	/// <summary>
-	/// The tests' data file, named in App.config, and the current user.
+	/// Base of the test classes: the data file that App.config names, and the current user.
 	/// </summary>
-	internal static class Store
+	public abstract class Store
 	{
-		public static void Clear()
+		static Store()
+		{
+			// Once System.Web's runtime starts (a new Page starts it), Mono reads sections from the web
+			// configuration, which holds no App.config when nothing hosts the site: read the section before.
+			Assert.NotNull(ConfigHelper.Handler);
+		}
+
+		protected static void Clear()
 		{
 			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data/Personalization.xml"));
 		}
 
-		public static void SignIn(string userName)
+		protected static void SignIn(string userName)
 		{
 			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(userName), new string[0]);
 		}
