@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.Reflection;
 
 namespace Telerik.Utilities
 {
@@ -20,7 +21,7 @@ namespace Telerik.Utilities
 
 		public static CodeBenchmark Start()
 		{
-			System.Reflection.MethodBase caller = new StackFrame(1).GetMethod();
+			MethodBase caller = new StackFrame(1).GetMethod();
 			return new CodeBenchmark(caller.DeclaringType.Name + "." + caller.Name);
 		}
 
