@@ -11,14 +11,14 @@ namespace Telerik.Personalization
 		[ScriptMethod]
 		public void HideMainSection()
 		{
-			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>("showMainSection", false);
+			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>(GlobalSettingConstants.ShowMainSection, false);
 		}
 
 		[ScriptMethod]
 		[WebMethod]
 		public void HideFaq()
 		{
-			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>("showFaq", false);
+			PersonalizationManager.DefaultInstance.SaveGlobalValue<bool>(GlobalSettingConstants.ShowFaq, false);
 		}
 
 		[ScriptMethod]
