@@ -247,7 +247,7 @@ namespace Telerik.Personalization
 
 					ListControl ddlRowPerPage = _container.RowPerPageDropDownList;
 					LoadRowPerPages(ddlRowPerPage);
-					int rowPerPage = GetValue<int>(RowPerPageSettingKey, 5);
+					int rowPerPage = GetValue<int>(RowPerPageSettingKey, GlobalSettingConstants.DefaultRecentItem);
 					SelectListByValue(ddlRowPerPage, rowPerPage.ToString(CultureInfo.CurrentCulture));
 					ddlRowPerPage.SelectedIndexChanged += RowPerPageDropDownList_SelectedIndexChanged;
 
