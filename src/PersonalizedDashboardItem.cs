@@ -327,7 +327,7 @@ namespace Telerik.Personalization
 			{
 				try
 				{
-					int number = Convert.ToInt32(list.Items[i].Value);
+					Convert.ToInt32(list.Items[i].Value);
 				}
 				catch (Exception)
 				{
